@@ -1,0 +1,4 @@
+public class EnemyStats : EntityStats
+{
+    public int level = 1;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The equipment asset type; the UI scripts import it with using static.
+/// </summary>
+public class EquipmentSO : ScriptableObject
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Options_UI : MonoBehaviour
+{
+    public bool healthBarUse = true;
+}
