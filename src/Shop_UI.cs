@@ -68,11 +68,11 @@ public class Shop_UI : MonoBehaviour
         shopper.TurnOnTalkButton();
     }
 
-    private void UpdateSoulAmountStatic() => soulAmountText.text = PlayerManager.instance.soulAmount.ToString();
+    private void UpdateSoulAmountStatic() => soulAmountText.text = (lastTimeSoulAmount = PlayerManager.instance.soulAmount).ToString();
 
     private void UpdateSoulAmount()
     {
-        if (!this.gameObject.activeSelf) return;
+        if (!this.gameObject.activeInHierarchy) return;
 
         if (soulAmountCoroutine != null) StopCoroutine(soulAmountCoroutine);
 

@@ -19,11 +19,11 @@ public class SkillTree_UI : MonoBehaviour
 
     private void OnEnable() => UpdateSoulAmountStatic();
 
-    private void UpdateSoulAmountStatic() => soulAmountText.text = PlayerManager.instance.soulAmount.ToString();
+    private void UpdateSoulAmountStatic() => soulAmountText.text = (lastTimeSoulAmount = PlayerManager.instance.soulAmount).ToString();
 
     private void UpdateSoulAmount()
     {
-        if (!this.gameObject.activeSelf) return;
+        if (!this.gameObject.activeInHierarchy) return;
 
         if (soulAmountCoroutine != null) StopCoroutine(soulAmountCoroutine);
 
