@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: refusals and limits.
+/// The rules behind the screens: refusals and limits.
 /// </summary>
 public class RuleTests : GameTest
 {

@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job, run as the player runs it through the example's scenes.
+/// Each screen and its controls, used as the player uses them through the example's scenes.
 /// </summary>
-public class JobTests : GameTest
+public class PlayTests : GameTest
 {
     [Fact]
     public void SaveSlotsShowNoDataOrTheSavedTimeAndScene()
