@@ -76,13 +76,13 @@ public class CraftWindow_UI : MonoBehaviour
         if (Inventory.instance.materialStashDictionary.TryGetValue(_equipment.craftingMaterials[_i].data, out InventoryItem value))
             materialsAmount = value.stackSize;
 
-        string materialSlotName = "";
+        string materialsAmountText = "";
         if (materialsAmount >= _equipment.craftingMaterials[_i].stackSize)
-            materialSlotName = "<color=green>" + materialsAmount.ToString() + "</color>";
+            materialsAmountText = "<color=green>" + materialsAmount.ToString() + "</color>";
         else
-            materialSlotName = "<color=red>" + materialsAmount.ToString() + "</color>";
+            materialsAmountText = "<color=red>" + materialsAmount.ToString() + "</color>";
 
-        _materialSlotText.text = materialSlotName + "/" + _equipment.craftingMaterials[_i].stackSize.ToString();
+        _materialSlotText.text = materialsAmountText + "/" + _equipment.craftingMaterials[_i].stackSize.ToString();
     }
 
     [SerializeField] List<GameObject> craftingWindowOtherComponents;

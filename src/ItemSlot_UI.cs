@@ -60,10 +60,10 @@ public class ItemSlot_UI : MonoBehaviour, IPointerDownHandler, IPointerEnterHand
 
         if (item.data.itemType == ItemType.Equipment)
         {
-            ItemDataEquipment tempData = item.data as ItemDataEquipment;
+            ItemDataEquipment equipment = item.data as ItemDataEquipment;
 
-            if (CheckIsEquipped(tempData)) Inventory.instance.UnequipItem(tempData);
-            else Inventory.instance.EquipItem(tempData);
+            if (CheckIsEquipped(equipment)) Inventory.instance.UnequipItem(equipment);
+            else Inventory.instance.EquipItem(equipment);
 
             if (item != null) UI.instance.itemToolTip_UI.ShowToolTip(item.data as ItemDataEquipment);
             else UI.instance.itemToolTip_UI.HideToolTip();

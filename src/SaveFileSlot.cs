@@ -25,10 +25,10 @@ public class SaveFileSlot : MonoBehaviour, IPointerDownHandler
 
     private void Awake()
     {
-        TextMeshProUGUI[] tempText = hasDataShow.GetComponentsInChildren<TextMeshProUGUI>();
+        TextMeshProUGUI[] hasDataTexts = hasDataShow.GetComponentsInChildren<TextMeshProUGUI>();
 
-        lastPlayerTime = tempText[0];
-        lastSceneName = tempText[1];
+        lastPlayerTime = hasDataTexts[0];
+        lastSceneName = hasDataTexts[1];
     }
 
 
