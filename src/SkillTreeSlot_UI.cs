@@ -143,8 +143,7 @@ public class SkillTreeSlot_UI : MonoBehaviour, ISaveManager, IPointerClickHandle
     }
     public void SaveData(ref GameData _data)
     {
-        bool hasValue;
-        if (_data.skillTree.TryGetValue(skillName, out hasValue))
+        if (_data.skillTree.ContainsKey(skillName))
         {
             _data.skillTree.Remove(skillName);
             _data.skillTree.Add(skillName, unlocked);
